@@ -29,6 +29,51 @@ namespace ListBoxScrollCenterNS
         
         #region Private Functions
         /// <summary>
+        /// Answers false while the item has no generated container. Otherwise it scrolls the
+        /// container's centre to the middle of the viewport and answers true.
+        /// </summary>
+        private static bool TryScrollToCenterOfView(ItemsControl itemsControl, object item)
+        {
+            UIElement container = itemsControl.ItemContainerGenerator.ContainerFromItem(item) as UIElement;
+            if (container == null) return false;
+
+            ScrollContentPresenter presenter = null;
+            for (Visual visual = container; visual != null && visual != itemsControl; visual = VisualTreeHelper.GetParent(visual) as Visual)
+            {
+                presenter = visual as ScrollContentPresenter;
+                if (presenter != null) break;
+            }
+            if (presenter == null) return false;
+
+            // A presenter that scrolls by pixels is the scroll info itself; one that scrolls by
+            // items hands that to the panel inside its ItemsPresenter.
+            IScrollInfo scrollInfo = !presenter.CanContentScroll ? presenter :
+                presenter.Content as IScrollInfo ??
+                FirstVisualChild(presenter.Content as ItemsPresenter) as IScrollInfo ??
+                presenter;
+
+            Size size = container.RenderSize;
+            Point center = container.TransformToAncestor((Visual)scrollInfo).Transform(new Point(size.Width / 2, size.Height / 2));
+            center.X += scrollInfo.HorizontalOffset;
+            center.Y += scrollInfo.VerticalOffset;
+
+            // A stack panel that scrolls by items counts its offsets in items, not pixels.
+            if (scrollInfo is StackPanel || scrollInfo is VirtualizingStackPanel)
+            {
+                double logicalCenter = itemsControl.ItemContainerGenerator.IndexFromContainer(container) + 0.5;
+                Orientation orientation = scrollInfo is StackPanel ? ((StackPanel)scrollInfo).Orientation : ((VirtualizingStackPanel)scrollInfo).Orientation;
+                if (orientation == Orientation.Horizontal)
+                    center.X = logicalCenter;
+                else
+                    center.Y = logicalCenter;
+            }
+
+            if (scrollInfo.CanVerticallyScroll) scrollInfo.SetVerticalOffset(CenteringOffset(center.Y, scrollInfo.ViewportHeight, scrollInfo.ExtentHeight));
+            if (scrollInfo.CanHorizontallyScroll) scrollInfo.SetHorizontalOffset(CenteringOffset(center.X, scrollInfo.ViewportWidth, scrollInfo.ExtentWidth));
+            return true;
+        }
+
+        /// <summary>
         /// Clamps into [0, extent - viewport]. With center 500, viewport 200 and extent 1000, the
         /// result is 400; center 950 gives 800.
         /// </summary>

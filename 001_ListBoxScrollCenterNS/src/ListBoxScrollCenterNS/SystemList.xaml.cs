@@ -155,8 +155,8 @@ namespace ListBoxScrollCenterNS
         }
 
         /// <summary>
-        /// The wrapped ListBox owns the real source; the getter reads it back, so a value stored
-        /// only through SetValue by a binding is not seen here.
+        /// The wrapped ListBox owns the real source; the getter reads it back. A value set by a
+        /// binding reaches the ListBox through its ItemsSource binding in the XAML.
         /// </summary>
         public object ItemsSource
         {
