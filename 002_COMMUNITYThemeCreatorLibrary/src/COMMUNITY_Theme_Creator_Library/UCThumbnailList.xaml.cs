@@ -212,6 +212,30 @@ namespace COMMUNITY_Theme_Creator_Library
 
             MYtimer.Start();
         }
+
+        /// <summary>
+        /// One pass for each Refresh: resolves each listed game's media and shows its box front.
+        /// An item whose platform or game is not found keeps its Image.
+        /// </summary>
+        private void MYtimer_Tick(object sender, EventArgs e)
+        {
+            MYtimer.Stop();
+            if (_ItemsSource is not System.Collections.IEnumerable items) { return; }
+
+            foreach (object entry in items)
+            {
+                if (entry is DataModel.ThumbnailImagelist item)
+                {
+                    DataModel.PlatformDetails platform = DataModel.PlatformDetails_RetrieveInformation(_OCPlatformsView, item.Platform);
+                    DataModel.GameDetails game = DataModel.GameDetails_RetrieveInformation(_OCGamesView, item.ID);
+                    if (platform != null && game != null)
+                    {
+                        DataModel.GameDetails_UpdatePaths(platform, game, _LBpath, _ThemeName, _ThemeBigBoxImagePath, _VideoTypePriorities);
+                        item.Image = game.FrontImagePath;
+                    }
+                }
+            }
+        }
         #endregion
 
     }
