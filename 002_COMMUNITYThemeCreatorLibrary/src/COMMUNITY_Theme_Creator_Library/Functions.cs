@@ -561,11 +561,7 @@ namespace COMMUNITY_Theme_Creator_Library
             }
             if (!Directory.Exists(ConvertUriToLocal(NewPath)))
             {
-                // This returns the text "Path not found" rather than an empty string. In
-                // LocateFileNameUsingVariants_New the caller treats any non-empty result as found,
-                // so this text ends the fallback chain and is returned to the caller as if it were
-                // a file name.
-                return "Path not found";
+                return "";
             }
 
             string[] sSearchWords;
