@@ -1,6 +1,11 @@
 using System;
 using System.ComponentModel;
+using System.Runtime.InteropServices;
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Interop;
+using System.Windows.Media.Imaging;
+using Svg;
 
 namespace COMMUNITY_Theme_Creator_Library
 {
@@ -29,9 +34,12 @@ namespace COMMUNITY_Theme_Creator_Library
         }
 
         /// <summary>
-        /// _Source is not read or written by any code shown here.
+        /// The Uri of the SVG file shown, or null when Source names no existing file.
         /// </summary>
         Uri _Source;
+
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
         public UCSvgImage()
         {
@@ -41,9 +49,23 @@ namespace COMMUNITY_Theme_Creator_Library
         {
             if (e.Property == TextBlock.TextProperty)
             {
-                // The result of File.Exists is discarded, so a change to Source has no effect on
-                // this control.
-                System.IO.File.Exists(PathName.Text);
+                // An existing file is drawn to a bitmap and shown, keeping its transparency
+                // through an icon handle; any other path clears the image.
+                if (System.IO.File.Exists(PathName.Text))
+                {
+                    _Source = new Uri(System.IO.Path.GetFullPath(PathName.Text));
+                    using (System.Drawing.Bitmap bitmap = SvgDocument.Open(PathName.Text).Draw())
+                    {
+                        IntPtr hIcon = bitmap.GetHicon();
+                        RenderedImage.Source = Imaging.CreateBitmapSourceFromHIcon(hIcon, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                        DestroyIcon(hIcon);
+                    }
+                }
+                else
+                {
+                    _Source = null;
+                    RenderedImage.Source = null;
+                }
             }
         }
     }
