@@ -14,7 +14,7 @@ namespace ListBoxScrollCenterNS
         {
             string output = "";
 
-            if (string.IsNullOrEmpty(value.ToString()) || value == DependencyProperty.UnsetValue)
+            if (string.IsNullOrEmpty(value?.ToString()) || value == DependencyProperty.UnsetValue)
             {
                 output = "2,0.75,2,1.25";
             }
@@ -63,7 +63,7 @@ namespace ListBoxScrollCenterNS
         {
             string output = "";
 
-            if (string.IsNullOrEmpty(value.ToString()) || value == DependencyProperty.UnsetValue)
+            if (string.IsNullOrEmpty(value?.ToString()) || value == DependencyProperty.UnsetValue)
             {
                 output = "0,0.75,0,1.25";
             }
