@@ -12,6 +12,14 @@ namespace ThemeLibraries.Tests
         }
 
         [Fact]
+        public void PlayTime_CountsWholeDaysInTheHours()
+        {
+            var game = new DataModel.GameDetails { PlayTime = "90061" };
+
+            Assert.Equal("25h 01m 01s", game.PlayTimeHms);
+        }
+
+        [Fact]
         public void GameDetails_UpdatePaths_FillsTheGameMediaFromThePlatformFolders()
         {
             using var folder = new TempFolder();

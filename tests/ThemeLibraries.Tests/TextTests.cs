@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using COMMUNITY_Theme_Creator_Library;
 using Xunit;
 
@@ -69,11 +70,20 @@ namespace ThemeLibraries.Tests
         }
 
         [Fact]
-        public void FormatDateTime_ReadsNowAsTheCurrentTime()
+        public void FormatDateTime_ReadsNowAsTheCurrentTimeInAnyCulture()
         {
-            string year = TextCompanionConversions.FormatDateTime("*NOW", "yyyy");
+            Assert.Equal(DateTime.Now.Year.ToString(), TextCompanionConversions.FormatDateTime("*NOW", "yyyy"));
 
-            Assert.Equal(DateTime.Now.Year.ToString(), year);
+            CultureInfo previous = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+            try
+            {
+                Assert.Equal(DateTime.Now.Year.ToString(), TextCompanionConversions.FormatDateTime("*NOW", "yyyy"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = previous;
+            }
         }
     }
 }

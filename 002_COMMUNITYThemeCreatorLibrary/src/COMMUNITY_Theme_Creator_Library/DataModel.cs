@@ -418,9 +418,9 @@ namespace COMMUNITY_Theme_Creator_Library
                         // NaN. Nothing here catches that, so the exception leaves the setter after
                         // PlayTime has already been stored.
                         TimeSpan t = TimeSpan.FromSeconds(playTimeSecondsValue);
-                        // Worked example: "3725" gives "1h 02m 05s". Only the Hours, Minutes and
-                        // Seconds components are shown, and days are not part of the text.
-                        PlayTimeHms = string.Format("{0:D1}h {1:D2}m {2:D2}s", t.Hours, t.Minutes, t.Seconds);
+                        // Worked example: "3725" gives "1h 02m 05s". Whole days count in the hours,
+                        // so "90061" gives "25h 01m 01s".
+                        PlayTimeHms = string.Format("{0:D1}h {1:D2}m {2:D2}s", (int)t.TotalHours, t.Minutes, t.Seconds);
                         // Worked example: "3725" gives "1.0347222222222223 hours", because the
                         // full double is printed unrounded in the current culture's number format.
                         PlayTimeHours = ((double)playTimeSecondsValue / 3600).ToString() + " hours";
@@ -1004,9 +1004,7 @@ namespace COMMUNITY_Theme_Creator_Library
                         string videoPath = pPlatformPlaylistOrPlatformCategoryEntry.Folder_Video;
                         if (!string.IsNullOrEmpty(videoFileType.Trim()))
                         {
-                            // The item is combined untrimmed, so spaces around a comma stay part
-                            // of the subfolder name.
-                            videoPath = Path.Combine(pPlatformPlaylistOrPlatformCategoryEntry.Folder_Video, videoFileType);
+                            videoPath = Path.Combine(pPlatformPlaylistOrPlatformCategoryEntry.Folder_Video, videoFileType.Trim());
                         }
 
                         pGameEntry.ImageVideoView = Functions.LocateFileNameUsingVariants_New(videoPath,

@@ -24,9 +24,6 @@ namespace COMMUNITY_Theme_Creator_Library
             if (values[7] == DependencyProperty.UnsetValue) { return ""; }
 
             bool IsSearchingForFileAtPath = false;
-            // Forces en-US on the calling thread for the number handling below; this affects
-            // everything else on that thread.
-            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 
             string ReturnedThemeFolder;
             try { ReturnedThemeFolder = values[0].ToString(); }
@@ -45,7 +42,7 @@ namespace COMMUNITY_Theme_Creator_Library
 
             string ReturnedFallbackFile;
             try { ReturnedFallbackFile = values[2].ToString(); }
-            catch { ReturnedFallbackFile = null; }
+            catch { ReturnedFallbackFile = ""; }
 
             string ReturnedFileResult;
             try
@@ -62,7 +59,7 @@ namespace COMMUNITY_Theme_Creator_Library
             catch { ReturnedFallbackFileResult = ""; }
 
             try { PreferredFileExtension = values[5].ToString(); }
-            catch { PreferredFileExtension = null; }
+            catch { PreferredFileExtension = ""; }
 
             // values[6] is read but not used; only a failure while reading it is caught.
             try { values[6].ToString(); }
@@ -140,7 +137,7 @@ namespace COMMUNITY_Theme_Creator_Library
                 if (string.IsNullOrEmpty(CheckFileExtension)) { IsNoExtension = true; }
                 else
                 {
-                    switch (CheckFileExtension.ToUpper())
+                    switch (CheckFileExtension.ToUpperInvariant())
                     {
                         case ".BMP":
                         case ".PNG":
@@ -192,9 +189,9 @@ namespace COMMUNITY_Theme_Creator_Library
                 {
                     ReturnedFallbackFileResult = "";
                     // The match is a substring test on the preferred extension list. For example,
-                    // ".JP" would match ".JPG". A file with no extension gives "", which matches
-                    // any list. A missing folder or a null PreferredFileExtension throws here.
-                    IEnumerable<string> fileEntries = Directory.EnumerateFiles(ReturnedFallbackFile, "*.*", SearchOption.TopDirectoryOnly).Where(file => PreferredFileExtension.ToUpper().IndexOf(Path.GetExtension(file).ToUpper()) != -1);
+                    // ".JP" would match ".JPG". A file with no extension is skipped, and a missing
+                    // folder gives none.
+                    IEnumerable<string> fileEntries = !Directory.Exists(ReturnedFallbackFile) ? new string[0] : Directory.EnumerateFiles(ReturnedFallbackFile, "*.*", SearchOption.TopDirectoryOnly).Where(file => Path.GetExtension(file) != "" && PreferredFileExtension.ToUpperInvariant().IndexOf(Path.GetExtension(file).ToUpperInvariant()) != -1);
                     string[] result = new string[0];
                     // Copies the lazy enumeration into an array so a random index can be used.
                     foreach (string fichier in fileEntries)
@@ -222,7 +219,7 @@ namespace COMMUNITY_Theme_Creator_Library
                     if (string.IsNullOrEmpty(CheckFileExtension)) { IsNoExtension = true; }
                     else
                     {
-                        switch (CheckFileExtension.ToUpper())
+                        switch (CheckFileExtension.ToUpperInvariant())
                         {
                             case ".BMP":
                             case ".PNG":

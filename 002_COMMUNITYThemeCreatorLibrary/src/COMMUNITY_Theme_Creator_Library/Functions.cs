@@ -242,7 +242,8 @@ namespace COMMUNITY_Theme_Creator_Library
             {
                 if (!string.IsNullOrEmpty(FolderPath))
                 {
-                    if (!Directory.Exists(ConvertUriToLocal(FolderPath)))
+                    FolderPath = ConvertUriToLocal(FolderPath);
+                    if (!Directory.Exists(FolderPath))
                     {
                         return string.Empty;
                     }
@@ -288,7 +289,8 @@ namespace COMMUNITY_Theme_Creator_Library
             {
                 if (!string.IsNullOrEmpty(FolderPath))
                 {
-                    if (!Directory.Exists(ConvertUriToLocal(FolderPath)))
+                    FolderPath = ConvertUriToLocal(FolderPath);
+                    if (!Directory.Exists(FolderPath))
                     {
                         return string.Empty;
                     }
@@ -297,9 +299,6 @@ namespace COMMUNITY_Theme_Creator_Library
                 string[] sExtensions = PreferredExtensions.Split(" ");
                 foreach (string sExt in sExtensions)
                 {
-                    // Unlike the version above, this path is not passed through ConvertUriToLocal.
-                    // A URI-style folder passes the Directory.Exists check but then finds no files
-                    // here.
                     sNewPath = Path.Combine(FolderPath, MediaFileName + sExt);
                     if (File.Exists(sNewPath))
                     {
@@ -439,7 +438,8 @@ namespace COMMUNITY_Theme_Creator_Library
 
             if (!string.IsNullOrEmpty(sPath))
             {
-                if (!Directory.Exists(ConvertUriToLocal(sPath)))
+                sPath = ConvertUriToLocal(sPath);
+                if (!Directory.Exists(sPath))
                 {
                     return "";
                 }
@@ -770,7 +770,7 @@ namespace COMMUNITY_Theme_Creator_Library
             string lowerUriPath = uripath.ToUpper();
             int iPos = -1;
 
-            foreach (string sPathValue in new string[] { "/THEMES", @"\THEMES", "/STARTUPTHEMES", @"\STARTUPTHEMES", "/PAUSETHEMES", @"\PAUSETHEMES", "/IMAGES", @"\IMAGES", @"\VIDEOS", "/VIDEOS", "/DATA", "/DATA" })
+            foreach (string sPathValue in new string[] { "/THEMES", @"\THEMES", "/STARTUPTHEMES", @"\STARTUPTHEMES", "/PAUSETHEMES", @"\PAUSETHEMES", "/IMAGES", @"\IMAGES", @"\VIDEOS", "/VIDEOS", "/DATA", @"\DATA" })
             {
                 iPos = lowerUriPath.IndexOf(sPathValue, 0);
                 if (iPos != -1)
@@ -1049,11 +1049,12 @@ namespace COMMUNITY_Theme_Creator_Library
         {
 
             FrameworkElement parent = (FrameworkElement)startingwithfwe.Parent;
+            if (parent.GetType().ToString().ToUpper().IndexOf(".USERCONTROL", 0) != -1) { return parent; }
             bool bFoundUserControl = false;
             do
             {
-                // The climb stops at the first ancestor whose type name contains ".USERCONTROL".
-                // It starts at the parent, so the starting element itself is never returned. If no
+                // The climb stops at the first ancestor whose type name contains ".USERCONTROL",
+                // the parent included, so the starting element itself is never returned. If no
                 // such ancestor exists, the result is null.
                 if ((FrameworkElement)parent.Parent != null)
                 {
@@ -1203,7 +1204,8 @@ namespace COMMUNITY_Theme_Creator_Library
             string returnFile = "";
             if (!string.IsNullOrEmpty(pPath))
             {
-                if (Directory.Exists(ConvertUriToLocal(pPath)))
+                pPath = ConvertUriToLocal(pPath);
+                if (Directory.Exists(pPath))
                 {
                     // Only the top folder is searched here, unlike the file lookups above. A new
                     // Random is created on each call, so calls very close together may pick the

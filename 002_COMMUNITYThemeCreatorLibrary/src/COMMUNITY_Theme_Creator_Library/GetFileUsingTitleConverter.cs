@@ -135,9 +135,15 @@ namespace COMMUNITY_Theme_Creator_Library
                 string PlatformFile = Path.Combine(UpperThemeFolder, @"Data\Platforms.xml");
 
                 XmlDocument doc = new XmlDocument();
-                // Load throws if Platforms.xml is missing; there is no catch here, so the
-                // exception leaves the converter.
-                doc.Load(PlatformFile);
+                // A Platforms.xml that is missing or can't be read gives an empty result.
+                try
+                {
+                    doc.Load(PlatformFile);
+                }
+                catch
+                {
+                    return "";
+                }
                 // The platform and media type are put inside double quotes, so a name that itself
                 // contains a double quote breaks the XPath query.
                 XmlNode node = doc.SelectSingleNode("LaunchBox/PlatformFolder[Platform=" + ReturnedFolderPath.WithinDoubleQuotes() + " and MediaType=" + CheckingTitle.WithinDoubleQuotes() + "]");
@@ -152,8 +158,10 @@ namespace COMMUNITY_Theme_Creator_Library
                         ReturnedThemeFolder = "";
                     }
                 }
-                // A FolderPath that exists as given is used as a full path; otherwise it is taken
-                // as relative to the resolved base folder.
+                else { ReturnedThemeFolder = ReturnedThemeFolder.Replace("@@PLATFORM@@", ReturnedPlatform); }
+                // An empty FolderPath gives an empty result. One that exists as given is used as a
+                // full path; otherwise it is taken as relative to the resolved base folder.
+                if (string.IsNullOrEmpty(ReturnedThemeFolder)) { return ""; }
                 if (Directory.Exists(Path.GetFullPath(ReturnedThemeFolder))) { ReturnedThemeFolder = Path.GetFullPath(ReturnedThemeFolder); }
                 else { ReturnedThemeFolder = Path.Combine(UpperThemeFolder, ReturnedThemeFolder); }
 

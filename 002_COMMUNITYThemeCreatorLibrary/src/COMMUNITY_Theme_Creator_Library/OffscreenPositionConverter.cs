@@ -13,19 +13,15 @@ namespace COMMUNITY_Theme_Creator_Library
     {
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            // This calls ToString on each of the four values, so a null entry throws before the
-            // unset checks below run.
-            if (string.IsNullOrEmpty(values[0].ToString()) || string.IsNullOrEmpty(values[1].ToString()) || string.IsNullOrEmpty(values[2].ToString()) || string.IsNullOrEmpty(values[3].ToString())) { return null; }
+            // A null or empty entry among the four values gives null.
+            if (string.IsNullOrEmpty(values[0]?.ToString()) || string.IsNullOrEmpty(values[1]?.ToString()) || string.IsNullOrEmpty(values[2]?.ToString()) || string.IsNullOrEmpty(values[3]?.ToString())) { return null; }
             if (values[0] == DependencyProperty.UnsetValue || values[1] == DependencyProperty.UnsetValue || values[3] == DependencyProperty.UnsetValue)
             {
                 return "";
             }
-            // Forces en-US on the calling thread so the double.Parse calls accept "." decimals.
-            // This also changes the culture for everything else running on that thread.
-            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
-
-            string ReturnedWidth = values[0].ToString();
-            string ReturnedHeight = values[1].ToString();
+            // Numbers are read and written with "." decimals, whatever the thread's culture.
+            string ReturnedWidth = System.Convert.ToString(values[0], CultureInfo.InvariantCulture);
+            string ReturnedHeight = System.Convert.ToString(values[1], CultureInfo.InvariantCulture);
             string SideToMoveOffScreen = values[2].ToString();
 
             double MaximumHeightOrWidth;
@@ -34,8 +30,8 @@ namespace COMMUNITY_Theme_Creator_Library
 
             try
             {
-                BiggerWidthOrHeight = double.Parse(ReturnedWidth);
-                MaximumHeightOrWidth = double.Parse(ReturnedHeight);
+                BiggerWidthOrHeight = double.Parse(ReturnedWidth, CultureInfo.InvariantCulture);
+                MaximumHeightOrWidth = double.Parse(ReturnedHeight, CultureInfo.InvariantCulture);
                 // values[3] must already be a boxed double; any other type falls into the catch
                 // and gives "".
                 ElementPosition = (double)values[3];
@@ -70,7 +66,7 @@ namespace COMMUNITY_Theme_Creator_Library
                 default:
                     break;
             }
-            return CalculatedMargins.ToString();
+            return CalculatedMargins.ToString(CultureInfo.InvariantCulture);
         }
 
         public object[] ConvertBack(object value, Type[] targetType, object parameter, System.Globalization.CultureInfo culture)

@@ -148,9 +148,7 @@ namespace COMMUNITY_Theme_Creator_Library
             {
                 string OriginalValue = DateTimeValue;
                 string NewFormat = returnedvalueformat;
-                // DateTime.Now.ToString() uses the current culture while the parse below is
-                // invariant, so on some cultures this round trip can fail and fall into the catch.
-                if (OriginalValue == "*NOW") { OriginalValue = DateTime.Now.ToString(); }
+                if (OriginalValue == "*NOW") { OriginalValue = DateTime.Now.ToString(DateTimeFormatInfo.InvariantInfo); }
 
                 // "hhtick" is not a real format string; it is swapped for "hh" and the minutes are
                 // appended as a fifth of an hour. For example, 3:40 gives "03.3".

@@ -17,10 +17,9 @@ namespace COMMUNITY_Theme_Creator_Library
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             string SolidColor = "Transparent";
-            // The value must be a string; a null value throws here, and other types fail at the
-            // cast below.
-            if (string.IsNullOrEmpty(value.ToString())) { return SolidColor; }
-            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            // The value must be a string; null gives the transparent default, and other types
+            // fail at the cast below.
+            if (string.IsNullOrEmpty(value?.ToString())) { return SolidColor; }
 
             SolidColorBrush SolidColorBrush2 = new SolidColorBrush((Color)ColorConverter.ConvertFromString(SolidColor)); //else, preset with no background
 
@@ -41,26 +40,25 @@ namespace COMMUNITY_Theme_Creator_Library
             switch (TypeAndCoords[0]) //set background type and center of shape
             {
                 case "L": //expect("L:startX:startY:EndX:EndY")
-                    GradientColor.StartPoint = new Point(double.Parse(TypeAndCoords[1]), double.Parse(TypeAndCoords[2])); //from.x, from.y 
-                    GradientColor.EndPoint = new Point(double.Parse(TypeAndCoords[3]), double.Parse(TypeAndCoords[4])); //to.x, to.y
+                    GradientColor.StartPoint = new Point(double.Parse(TypeAndCoords[1], CultureInfo.InvariantCulture), double.Parse(TypeAndCoords[2], CultureInfo.InvariantCulture)); //from.x, from.y 
+                    GradientColor.EndPoint = new Point(double.Parse(TypeAndCoords[3], CultureInfo.InvariantCulture), double.Parse(TypeAndCoords[4], CultureInfo.InvariantCulture)); //to.x, to.y
                     break;
                 case "R": //expect("R:originX:originY:radiusX:radiusY")
-                    CircleColor.GradientOrigin = new Point(double.Parse(TypeAndCoords[1]), double.Parse(TypeAndCoords[2])); //origin().x, origin().y
+                    CircleColor.GradientOrigin = new Point(double.Parse(TypeAndCoords[1], CultureInfo.InvariantCulture), double.Parse(TypeAndCoords[2], CultureInfo.InvariantCulture)); //origin().x, origin().y
                     CircleColor.Center = new Point(0.5, 0.5); //set to center 50%, 50% by default
-                    CircleColor.RadiusX = double.Parse(TypeAndCoords[3]); //focused.x, radiusX, 
-                    CircleColor.RadiusY = double.Parse(TypeAndCoords[4]); //focused.y, radiusY
+                    CircleColor.RadiusX = double.Parse(TypeAndCoords[3], CultureInfo.InvariantCulture); //focused.x, radiusX, 
+                    CircleColor.RadiusY = double.Parse(TypeAndCoords[4], CultureInfo.InvariantCulture); //focused.y, radiusY
                     break;
             }
 
             //second string creates the positions base upon an even set of numbers "50:168,168,168:100:154,64,37"
             ColorAndPositions = parameters[1].Split(':');
-            // The stops are read as offset/colour pairs, so an odd count makes i + 1 run past the
-            // end of the array and throw.
-            for (int i = 0; i < ColorAndPositions.Count(); i += 2)
+            // The stops are read as offset/colour pairs; a last offset without a colour is skipped.
+            for (int i = 0; i + 1 < ColorAndPositions.Count(); i += 2)
             {
                 GradientStop GradientStopColor = new GradientStop()
                 {
-                    Offset = double.Parse(ColorAndPositions[i]),
+                    Offset = double.Parse(ColorAndPositions[i], CultureInfo.InvariantCulture),
                     Color = (Color)ColorConverter.ConvertFromString(ColorAndPositions[i + 1])
                 };
 

@@ -17,9 +17,8 @@ namespace COMMUNITY_Theme_Creator_Library
 
 
         /// <summary>
-        /// The registered KeyPressValue dependency property is only written through the wrapper
-        /// below, so the hidden KeyPressValueText binding sees a change only when the wrapper
-        /// accepts it.
+        /// The wrapper below writes the registered KeyPressValue property only in KeyPress mode; a
+        /// binding writes it directly. The getter reads the registered property either way.
         /// </summary>
         public static readonly DependencyProperty KeyPressValueProperty = DependencyProperty.Register("KeyPressValue", typeof(string), typeof(UCSlideshow));
 
@@ -28,7 +27,7 @@ namespace COMMUNITY_Theme_Creator_Library
         {
             get
             {
-                return _KeyPressValueProperty;
+                return GetValue(KeyPressValueProperty) as string;
             }
 
             set
@@ -127,10 +126,12 @@ namespace COMMUNITY_Theme_Creator_Library
                     _FileSelectionTriggeredBy = value;
                     NotifyPropertyChanged("FileSelectionTriggeredBy");
                     // Changing the trigger mode after the XAML content has loaded rebuilds the
-                    // file list and restarts selection. Before load, Slideshow_Loaded does that
-                    // work instead.
+                    // file list and restarts selection, with the timer handlers attached afresh
+                    // for the new mode once the control has loaded. Before load,
+                    // Slideshow_Loaded does that work instead.
                     if (_contentLoaded == true)
                     {
+                        if (HandlersAdded) { RemovePrimaryHandlers(); AddPrimaryHandlers(); }
                         PresentInitialSelection();
                     }
                 }
@@ -377,7 +378,7 @@ namespace COMMUNITY_Theme_Creator_Library
             { Dispatcher.ShutdownStarted -= Dispatcher_ShutdownStarted; DispatchHandlerAdded = false; }
             if (HandlersAdded)
             {
-                MYtimer.Stop(); Mytimeractive.Stop();
+                MYtimer.Stop(); Mytimeractive.Stop(); SavedFileChangedTimer.Stop();
                 MYtimer.Tick -= MYtimer_Tick;
                 Mytimeractive.Tick -= Mytimeractive_Tick;
                 SavedFileChangedTimer.Tick -= SavedFileChangedTimer_Tick;
@@ -566,7 +567,7 @@ namespace COMMUNITY_Theme_Creator_Library
                         {
                             string extension = Path.GetExtension(file);
                             // Only add standard images, videos etc to image file list.
-                            if (MediaTypes.ToUpper().IndexOf(extension.ToUpper(), 0) != -1)
+                            if (extension != "" && MediaTypes.ToUpper().IndexOf(extension.ToUpper(), 0) != -1)
                             { LSTmediafiles.Add(file); }
                         }
                     }
@@ -684,7 +685,9 @@ namespace COMMUNITY_Theme_Creator_Library
                     return string.Empty;
                 }
                 // FolderPath may be absolute or relative to the root path, so an existing absolute
-                // folder wins and anything else is combined with LBRootPath.
+                // folder wins and anything else is combined with LBRootPath. An empty one loads no
+                // files.
+                if (string.IsNullOrEmpty(xmlpath)) { return string.Empty; }
                 if (Directory.Exists(Path.GetFullPath(xmlpath)) == true)
                 { returnFullFolder = Path.GetFullPath(xmlpath); }
                 else

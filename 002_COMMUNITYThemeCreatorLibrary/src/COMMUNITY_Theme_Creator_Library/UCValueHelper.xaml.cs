@@ -646,19 +646,19 @@ namespace COMMUNITY_Theme_Creator_Library
 
                         if (!isRunning)
                         {
-                            valfileName = Functions.LocateFileNameUsingVariants_New(FolderPath, valfileName, "", "", false, 1, bwPreferredMediaExtensions);
-                            if (!string.IsNullOrEmpty(valfileName))
+                            string foundFileName = Functions.LocateFileNameUsingVariants_New(FolderPath, valfileName, "", "", false, 1, bwPreferredMediaExtensions);
+                            if (!string.IsNullOrEmpty(foundFileName))
                             {
                                 if (!string.IsNullOrEmpty(bwGrayScale) && bwGrayScale != "None")
                                 {
-                                    bwSource = Functions.ConvertImageToGrayScaleWithTint(valfileName, bwGrayScale, bwApplyColor, bwColorTint);
+                                    bwSource = Functions.ConvertImageToGrayScaleWithTint(foundFileName, bwGrayScale, bwApplyColor, bwColorTint);
                                 }
                                 else
                                 {
                                     bwSource = null;
                                 }
                                 bwHasImage = true;
-                                bwSourcePath = valfileName;
+                                bwSourcePath = foundFileName;
                             }
                             else
                             {

@@ -67,7 +67,7 @@ namespace COMMUNITY_Theme_Creator_Library
         }
 
         //Stretch
-        private Stretch _Stretch;
+        private Stretch _Stretch = Stretch.Uniform;
         /// <summary>
         /// Forwarded straight to the MediaElement; no binding carries it.
         /// </summary>
