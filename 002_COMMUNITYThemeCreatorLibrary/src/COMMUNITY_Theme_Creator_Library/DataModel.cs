@@ -423,7 +423,7 @@ namespace COMMUNITY_Theme_Creator_Library
                         PlayTimeHms = string.Format("{0:D1}h {1:D2}m {2:D2}s", (int)t.TotalHours, t.Minutes, t.Seconds);
                         // Worked example: "3725" gives "1.0347222222222223 hours", because the
                         // full double is printed unrounded in the current culture's number format.
-                        PlayTimeHours = ((double)playTimeSecondsValue / 3600).ToString() + " hours";
+                        PlayTimeHours = (playTimeSecondsValue / 3600).ToString() + " hours";
                     }
                 }
             }

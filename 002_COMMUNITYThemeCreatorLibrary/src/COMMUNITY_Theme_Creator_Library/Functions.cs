@@ -1056,7 +1056,7 @@ namespace COMMUNITY_Theme_Creator_Library
                 // The climb stops at the first ancestor whose type name contains ".USERCONTROL",
                 // the parent included, so the starting element itself is never returned. If no
                 // such ancestor exists, the result is null.
-                if ((FrameworkElement)parent.Parent != null)
+                if (parent.Parent != null)
                 {
                     parent = (FrameworkElement)parent.Parent;
                     if (parent.GetType().ToString().ToUpper().IndexOf(".USERCONTROL", 0) != -1)
@@ -1066,7 +1066,7 @@ namespace COMMUNITY_Theme_Creator_Library
                     }
                 }
             }
-            while ((FrameworkElement)parent.Parent != null);
+            while (parent.Parent != null);
 
             if (bFoundUserControl)
             {

@@ -44,6 +44,6 @@ namespace Shaders
         /// <summary>
         /// Register 0 must agree with the compiled shader; the default of 0 is passed as a float.
         /// </summary>
-        public static readonly DependencyProperty PivotAmountXProperty = DependencyProperty.Register("PivotAmountX", typeof(double), typeof(PivotXEffect), new UIPropertyMetadata(((double)(0D)), PixelShaderConstantCallback(0)));
+        public static readonly DependencyProperty PivotAmountXProperty = DependencyProperty.Register("PivotAmountX", typeof(double), typeof(PivotXEffect), new UIPropertyMetadata(0D, PixelShaderConstantCallback(0)));
     }
 }

@@ -42,6 +42,6 @@ namespace Shaders
             set { SetValue(PivotAmountYProperty, value); }
         }
         public static readonly DependencyProperty PivotAmountYProperty =
-    DependencyProperty.Register("PivotAmountY", typeof(double), typeof(PivotYEffect), new UIPropertyMetadata(((double)(0D)), PixelShaderConstantCallback(1)));
+    DependencyProperty.Register("PivotAmountY", typeof(double), typeof(PivotYEffect), new UIPropertyMetadata(0D, PixelShaderConstantCallback(1)));
     }
 }

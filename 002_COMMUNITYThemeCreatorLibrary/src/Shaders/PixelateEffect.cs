@@ -44,6 +44,6 @@ namespace Shaders
         /// <summary>
         /// Register 0 must match the compiled shader; the default is 1 rather than 0.
         /// </summary>
-        public static readonly DependencyProperty PixelationProperty = DependencyProperty.Register("Pixelation", typeof(double), typeof(PixelateEffect), new UIPropertyMetadata(((double)(1D)), PixelShaderConstantCallback(0)));
+        public static readonly DependencyProperty PixelationProperty = DependencyProperty.Register("Pixelation", typeof(double), typeof(PixelateEffect), new UIPropertyMetadata(1D, PixelShaderConstantCallback(0)));
     }
 }

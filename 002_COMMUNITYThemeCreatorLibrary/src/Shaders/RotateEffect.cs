@@ -50,7 +50,7 @@ namespace Shaders
         /// Register 0. Register indices must stay unique and match the compiled shader; swapping
         /// two of them swaps the parameters the shader sees.
         /// </summary>
-        public static readonly DependencyProperty RotationAmountXProperty = DependencyProperty.Register("RotationAmountX", typeof(double), typeof(RotateEffect), new UIPropertyMetadata(((double)(0D)), PixelShaderConstantCallback(0)));
+        public static readonly DependencyProperty RotationAmountXProperty = DependencyProperty.Register("RotationAmountX", typeof(double), typeof(RotateEffect), new UIPropertyMetadata(0D, PixelShaderConstantCallback(0)));
 
         public double RotationAmountY
         {
@@ -60,7 +60,7 @@ namespace Shaders
         /// <summary>
         /// Register 1; defaults to 0.
         /// </summary>
-        public static readonly DependencyProperty RotationAmountYProperty = DependencyProperty.Register("RotationAmountY", typeof(double), typeof(RotateEffect), new UIPropertyMetadata(((double)(0D)), PixelShaderConstantCallback(1)));
+        public static readonly DependencyProperty RotationAmountYProperty = DependencyProperty.Register("RotationAmountY", typeof(double), typeof(RotateEffect), new UIPropertyMetadata(0D, PixelShaderConstantCallback(1)));
 
         public double RotationOriginX
         {
@@ -70,7 +70,7 @@ namespace Shaders
         /// <summary>
         /// Register 2; defaults to 0.
         /// </summary>
-        public static readonly DependencyProperty RotationOriginXProperty = DependencyProperty.Register("RotationOriginX", typeof(double), typeof(RotateEffect), new UIPropertyMetadata(((double)(0D)), PixelShaderConstantCallback(2)));
+        public static readonly DependencyProperty RotationOriginXProperty = DependencyProperty.Register("RotationOriginX", typeof(double), typeof(RotateEffect), new UIPropertyMetadata(0D, PixelShaderConstantCallback(2)));
 
         public double RotationOriginY
         {
@@ -80,6 +80,6 @@ namespace Shaders
         /// <summary>
         /// Register 3; defaults to 0.
         /// </summary>
-        public static readonly DependencyProperty RotationOriginYProperty = DependencyProperty.Register("RotationOriginY", typeof(double), typeof(RotateEffect), new UIPropertyMetadata(((double)(0D)), PixelShaderConstantCallback(3)));
+        public static readonly DependencyProperty RotationOriginYProperty = DependencyProperty.Register("RotationOriginY", typeof(double), typeof(RotateEffect), new UIPropertyMetadata(0D, PixelShaderConstantCallback(3)));
     }
 }
