@@ -58,8 +58,7 @@ namespace ListBoxScrollCenterNS
             }
             catch { strResult = ""; }
 
-            str = strResult;
-            return str;
+            return strResult;
         }
     }
 }

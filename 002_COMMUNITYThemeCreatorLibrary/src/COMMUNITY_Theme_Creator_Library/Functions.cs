@@ -176,7 +176,7 @@ namespace COMMUNITY_Theme_Creator_Library
 
                 }
 
-                string[] arrString = ValueIn.ToString().Split(cValue);
+                string[] arrString = sValue.Split(cValue);
                 // Instance counts from 1. An instance past the last item returns an empty string,
                 // and an instance of 0 or below returns the input unchanged.
                 if (Instance - 1 >= arrString.GetLowerBound(0) && Instance - 1 <= arrString.GetUpperBound(0))
@@ -364,8 +364,7 @@ namespace COMMUNITY_Theme_Creator_Library
             if (sNewWord.GetUpperBound(0) == 0)
             {
 
-                string Brush = sValueIn;
-                return new SolidColorBrush((Color)ColorConverter.ConvertFromString(Brush));
+                return new SolidColorBrush((Color)ColorConverter.ConvertFromString(sValueIn));
             }
             else
             {
@@ -451,7 +450,7 @@ namespace COMMUNITY_Theme_Creator_Library
                 // A ROM value that parses as a number is used exactly as it is. Anything else has
                 // its folder and extension removed first, so "C:\roms\Game.zip" is searched for as
                 // "Game".
-                if (!double.TryParse(RomFile, out double z))
+                if (!double.TryParse(RomFile, out _))
                 {
 
                     RomFile = Path.GetFileNameWithoutExtension(RomFile);
@@ -547,10 +546,6 @@ namespace COMMUNITY_Theme_Creator_Library
         public static string LocateFileName(string sPath, string SearchString, int FileInstance, string StopCharacter, bool StopAtFirstOccurenceOfStopCharacter, string FavorFileType, bool ConvertPathToLocal, string[] pSearchWords)
         {
 
-            var sStopCharacter = StopCharacter;
-            var bStopAtFirstOccurenceOfStopCharacter = StopAtFirstOccurenceOfStopCharacter;
-            var sFavorFileType = FavorFileType;
-
             string return_FileName = "";
             string NewPath = sPath;
 
@@ -577,7 +572,7 @@ namespace COMMUNITY_Theme_Creator_Library
             if (sSearchWords.Length > 0)
             {
                 var FilteredFiles = from file in Directory.EnumerateFiles(NewPath, "*.*", SearchOption.AllDirectories)
-                                    where ((Functions.GetWordsFromString(Path.GetFileNameWithoutExtension(file), sStopCharacter, bStopAtFirstOccurenceOfStopCharacter).Length == sSearchWords.Length) && !string.IsNullOrEmpty(sFavorFileType) && (sFavorFileType.ToUpper().IndexOf(System.IO.Path.GetExtension(file).ToUpper()) != -1)) || (string.IsNullOrEmpty(sFavorFileType))
+                                    where ((Functions.GetWordsFromString(Path.GetFileNameWithoutExtension(file), StopCharacter, StopAtFirstOccurenceOfStopCharacter).Length == sSearchWords.Length) && !string.IsNullOrEmpty(FavorFileType) && (FavorFileType.ToUpper().IndexOf(System.IO.Path.GetExtension(file).ToUpper()) != -1)) || (string.IsNullOrEmpty(FavorFileType))
                                     select file;
 
                 var NumOfMatches = 0;
@@ -597,7 +592,7 @@ namespace COMMUNITY_Theme_Creator_Library
                     }
 
                     // return the instance
-                    string[] Test_File_Words = Functions.GetWordsFromString(Path.GetFileNameWithoutExtension(imported_file), sStopCharacter, bStopAtFirstOccurenceOfStopCharacter);
+                    string[] Test_File_Words = Functions.GetWordsFromString(Path.GetFileNameWithoutExtension(imported_file), StopCharacter, StopAtFirstOccurenceOfStopCharacter);
                     Array.Sort(Test_File_Words);
                     int MatchCount = 0;
                     int x = 0;
@@ -655,9 +650,9 @@ namespace COMMUNITY_Theme_Creator_Library
             // If nothing matched using the favoured extensions, the search runs again with no
             // extension filter. That call gets an empty FavorFileType, so this branch does not run
             // inside it and the recursion is only one level deep.
-            if (!string.IsNullOrEmpty(sFavorFileType))
+            if (!string.IsNullOrEmpty(FavorFileType))
             {
-                return_FileName = Functions.LocateFileName(NewPath, SearchString, FileInstance, sStopCharacter, bStopAtFirstOccurenceOfStopCharacter, "", ConvertPathToLocal, sSearchWords);
+                return_FileName = Functions.LocateFileName(NewPath, SearchString, FileInstance, StopCharacter, StopAtFirstOccurenceOfStopCharacter, "", ConvertPathToLocal, sSearchWords);
             }
 
             return return_FileName;

@@ -151,7 +151,7 @@ namespace COMMUNITY_Theme_Creator_Library
                 {
                     try
                     {
-                        ReturnedThemeFolder = node["FolderPath"].InnerText.ToString();
+                        ReturnedThemeFolder = node["FolderPath"].InnerText;
                     }
                     catch
                     {

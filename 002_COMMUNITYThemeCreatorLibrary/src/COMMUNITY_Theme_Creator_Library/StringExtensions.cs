@@ -73,8 +73,7 @@ namespace COMMUNITY_Theme_Creator_Library
             {
                 TextToReturn = "";
             }
-            str = TextToReturn;
-            return str;
+            return TextToReturn;
         }
     }
 }

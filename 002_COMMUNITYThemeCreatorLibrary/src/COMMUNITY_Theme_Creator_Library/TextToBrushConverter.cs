@@ -21,8 +21,6 @@ namespace COMMUNITY_Theme_Creator_Library
             // fail at the cast below.
             if (string.IsNullOrEmpty(value?.ToString())) { return SolidColor; }
 
-            SolidColorBrush SolidColorBrush2 = new SolidColorBrush((Color)ColorConverter.ConvertFromString(SolidColor)); //else, preset with no background
-
             string[] parameters = ((string)value).Split(';');
             if (parameters.Count() == 1)
             {

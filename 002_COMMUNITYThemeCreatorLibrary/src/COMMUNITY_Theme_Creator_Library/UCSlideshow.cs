@@ -651,7 +651,6 @@ namespace COMMUNITY_Theme_Creator_Library
                 string LBRootPath = Functions.ReturnLBPath(xmlpath);
                 var Platformsxml = System.IO.Path.Combine(LBRootPath, "Data\\Platforms.xml");
                 XmlNode aXmlNode; XmlDocument aXmlDocument = new XmlDocument();
-                string retXmlValue;
                 try
                 {
                     // Setting XmlResolver to null stops Platforms.xml from pulling in external
@@ -670,8 +669,7 @@ namespace COMMUNITY_Theme_Creator_Library
                     {
                         try
                         {
-                            retXmlValue = aXmlNode["FolderPath"].InnerText.ToString();
-                            xmlpath = retXmlValue;
+                            xmlpath = aXmlNode["FolderPath"].InnerText;
                         }
                         catch
                         {
