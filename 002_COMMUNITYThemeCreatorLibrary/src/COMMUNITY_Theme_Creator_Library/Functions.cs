@@ -676,7 +676,7 @@ namespace COMMUNITY_Theme_Creator_Library
             {
                 int current = 0;
                 int previous = 0;
-                bool flag = true;
+                bool bKeepSearching = true;
                 do
                 {
                     // A stop character at index 0 only moves the search forward one place; it
@@ -699,10 +699,10 @@ namespace COMMUNITY_Theme_Creator_Library
                     // the first stop character after index 0, and "A-B-C" becomes "A".
                     if (current == -1 || (StopAtFirstStopCharacter && previous > 0))
                     {
-                        flag = false;
+                        bKeepSearching = false;
                     }
                 }
-                while (flag);
+                while (bKeepSearching);
                 if (previous > 0)
                 {
                     sString = sString.Left(previous);
@@ -762,12 +762,12 @@ namespace COMMUNITY_Theme_Creator_Library
         {
             string NewPath = uripath;
             string OurFolderPath = ReturnLBPath(NewPath);
-            string lowerUriPath = uripath.ToUpper();
+            string upperUriPath = uripath.ToUpper();
             int iPos = -1;
 
             foreach (string sPathValue in new string[] { "/THEMES", @"\THEMES", "/STARTUPTHEMES", @"\STARTUPTHEMES", "/PAUSETHEMES", @"\PAUSETHEMES", "/IMAGES", @"\IMAGES", @"\VIDEOS", "/VIDEOS", "/DATA", @"\DATA" })
             {
-                iPos = lowerUriPath.IndexOf(sPathValue, 0);
+                iPos = upperUriPath.IndexOf(sPathValue, 0);
                 if (iPos != -1)
                 {
                     break;
@@ -778,7 +778,7 @@ namespace COMMUNITY_Theme_Creator_Library
             // input such as "/THEMES/x" is returned unchanged.
             if (iPos > 0)
             {
-                var iRightSize = lowerUriPath.Length - iPos;
+                var iRightSize = upperUriPath.Length - iPos;
                 // The text is cut from the original uripath, not from the upper-cased copy. The
                 // folder name keeps its original case, and only the prefix up to the tag is
                 // replaced.

@@ -18,7 +18,7 @@ namespace COMMUNITY_Theme_Creator_Library
         {
             //@@LAUNCHBOX@@\Images\@@PLATFORM@@\Box - Front # Super Nintendo Entertainment System
             string dContent = "";
-            string ReturnedThemeFolder, ReturnedPlatform, ReturnedFile, ReturnedFallbackFile, ReturnedFolderPath;
+            string ReturnedThemeFolder, ReturnedPlatform, ReturnedFile, ReturnedFallbackFile, ReturnedPlatformName;
             int ReturnedRangeMatch = 0;
 
             if (values[0] == DependencyProperty.UnsetValue || values[1] == DependencyProperty.UnsetValue || values[2] == DependencyProperty.UnsetValue)
@@ -38,12 +38,12 @@ namespace COMMUNITY_Theme_Creator_Library
             try
             {
                 ReturnedPlatform = Functions.ScrubInvalidCharactersFromString(values[1].ToString());
-                ReturnedFolderPath = values[1].ToString(); //this is what we'll pass to see what kind of game we are looking at
+                ReturnedPlatformName = values[1].ToString(); //this is what we'll pass to see what kind of game we are looking at
             }
             catch
             {
                 ReturnedPlatform = "";
-                ReturnedFolderPath = "";
+                ReturnedPlatformName = "";
             }
 
             try
@@ -146,7 +146,7 @@ namespace COMMUNITY_Theme_Creator_Library
                 }
                 // The platform and media type are put inside double quotes, so a name that itself
                 // contains a double quote breaks the XPath query.
-                XmlNode node = doc.SelectSingleNode("LaunchBox/PlatformFolder[Platform=" + ReturnedFolderPath.WithinDoubleQuotes() + " and MediaType=" + CheckingTitle.WithinDoubleQuotes() + "]");
+                XmlNode node = doc.SelectSingleNode("LaunchBox/PlatformFolder[Platform=" + ReturnedPlatformName.WithinDoubleQuotes() + " and MediaType=" + CheckingTitle.WithinDoubleQuotes() + "]");
                 if (node != null)
                 {
                     try

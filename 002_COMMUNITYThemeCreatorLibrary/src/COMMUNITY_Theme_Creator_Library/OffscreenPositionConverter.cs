@@ -25,12 +25,12 @@ namespace COMMUNITY_Theme_Creator_Library
             string SideToMoveOffScreen = values[2].ToString();
 
             double MaximumHeightOrWidth;
-            double BiggerWidthOrHeight;
+            double ParsedWidth;
             double ElementPosition;
 
             try
             {
-                BiggerWidthOrHeight = double.Parse(ReturnedWidth, CultureInfo.InvariantCulture);
+                ParsedWidth = double.Parse(ReturnedWidth, CultureInfo.InvariantCulture);
                 MaximumHeightOrWidth = double.Parse(ReturnedHeight, CultureInfo.InvariantCulture);
                 // values[3] must already be a boxed double; any other type falls into the catch
                 // and gives "".
@@ -43,7 +43,7 @@ namespace COMMUNITY_Theme_Creator_Library
 
             // The larger of width and height is used for every side, so one distance works for
             // both axes.
-            if (MaximumHeightOrWidth < BiggerWidthOrHeight) { MaximumHeightOrWidth = BiggerWidthOrHeight; }
+            if (MaximumHeightOrWidth < ParsedWidth) { MaximumHeightOrWidth = ParsedWidth; }
             double CalculatedMargins = 0;
             switch (SideToMoveOffScreen)
             {

@@ -43,16 +43,16 @@ namespace COMMUNITY_Theme_Creator_Library
                 int firstChar = str.IndexOf(extract, StartingPos);
                 if (firstChar != -1)
                 {
-                    int positionOfNumStart = firstChar + extract.Length;
+                    int positionOfTextStart = firstChar + extract.Length;
                     // The search for the terminator starts after the key, so an earlier "/>" in
                     // the string is not taken.
-                    int positionOfTextEnd = str.IndexOf("/>", positionOfNumStart);
+                    int positionOfTextEnd = str.IndexOf("/>", positionOfTextStart);
                     if (positionOfTextEnd != -1)
                     {
-                        int length = positionOfTextEnd - positionOfNumStart;
+                        int length = positionOfTextEnd - positionOfTextStart;
                         if (length != -1)
                         {
-                            TextToReturn = str.Substring(positionOfNumStart, length);
+                            TextToReturn = str.Substring(positionOfTextStart, length);
                         }
                         else
                         {

@@ -18,7 +18,7 @@ namespace COMMUNITY_Theme_Creator_Library
         {
             if (string.IsNullOrEmpty(returnedvalueformat)) { return ""; }
 
-            string FormattedDateTime = "";
+            string FormattedBatteryStatus = "";
             string ChargingStatus = Functions.GetBatteryStatus();
             int ChargingPercentage = Functions.GetBatteryPercentage();
 
@@ -125,10 +125,10 @@ namespace COMMUNITY_Theme_Creator_Library
                         ChargingFormat = "";
                         break;
                 }
-                FormattedDateTime = ChargingStatus + ChargingFormat;
+                FormattedBatteryStatus = ChargingStatus + ChargingFormat;
             }
 
-            return FormattedDateTime;
+            return FormattedBatteryStatus;
         }
 
         /// <summary>

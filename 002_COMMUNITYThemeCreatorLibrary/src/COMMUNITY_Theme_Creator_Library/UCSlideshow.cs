@@ -909,11 +909,11 @@ namespace COMMUNITY_Theme_Creator_Library
                     // The incoming text is recorded before any conversion, so repeated updates
                     // with the same text are ignored.
                     PassthruSelectedSlideshowMediaFile_InternalProperty = PassthruSelectedSlideshowMediaFileText.Text;
-                    string newImage = GetCurrentPath();
+                    string currentFolder = GetCurrentPath();
                     var fileName = Path.GetFileName(PassthruSelectedSlideshowMediaFile_InternalProperty);
                     // Only the file name of the passed-through path is kept and is re-rooted under
                     // this control's own media folder.
-                    SelectedSlideshowMediaFile = Path.Combine(newImage, fileName);
+                    SelectedSlideshowMediaFile = Path.Combine(currentFolder, fileName);
                 }
             }
         }
@@ -926,9 +926,9 @@ namespace COMMUNITY_Theme_Creator_Library
                 if (PassthruActiveSlideshowMediaFileText.Text != PassthruActiveSlideshowMediaFile_InternalProperty)
                 {
                     PassthruActiveSlideshowMediaFile_InternalProperty = PassthruActiveSlideshowMediaFileText.Text;
-                    string newImage = GetCurrentPath();
+                    string currentFolder = GetCurrentPath();
                     var fileName = Path.GetFileName(PassthruActiveSlideshowMediaFile_InternalProperty);
-                    ActiveSlideshowMediaFile = Path.Combine(newImage, fileName);
+                    ActiveSlideshowMediaFile = Path.Combine(currentFolder, fileName);
                 }
             }
         }

@@ -552,7 +552,7 @@ namespace COMMUNITY_Theme_Creator_Library
                 // tried at all. Otherwise, or when the local file does not exist, the fallback
                 // branch below runs.
                 case Action_Enum.MediaPath:
-                    bool isRunning = false;
+                    bool useFallback = false;
                     if (!string.IsNullOrEmpty(bwPath) && !string.IsNullOrEmpty(bwPreferredMediaExtensions))
                     {
                         string im = Functions.ConvertUriToLocal(bwPath);
@@ -577,15 +577,15 @@ namespace COMMUNITY_Theme_Creator_Library
                         }
                         else
                         {
-                            isRunning = true;
+                            useFallback = true;
                         }
                     }
                     else
                     {
-                        isRunning = true;
+                        useFallback = true;
                     }
 
-                    if (isRunning && !string.IsNullOrEmpty(bwFallbackValue))
+                    if (useFallback && !string.IsNullOrEmpty(bwFallbackValue))
                     {
                         string im2 = Functions.ConvertUriToLocal(bwFallbackValue);
                         // The fallback only needs a non-empty file-name part to be accepted. Its
@@ -616,7 +616,7 @@ namespace COMMUNITY_Theme_Creator_Library
                 // of invalid characters. It then searches the folder for that name using the
                 // preferred extensions.
                 case Action_Enum.MediaSearch:
-                    isRunning = false;
+                    useFallback = false;
                     string valfileName = "";
                     if (!string.IsNullOrEmpty(bwFolderPath) &&
                         !string.IsNullOrEmpty(bwValueToConvert) &&
@@ -640,11 +640,11 @@ namespace COMMUNITY_Theme_Creator_Library
                             }
                             else
                             {
-                                isRunning = true;
+                                useFallback = true;
                             }
                         }
 
-                        if (!isRunning)
+                        if (!useFallback)
                         {
                             string foundFileName = Functions.LocateFileNameUsingVariants_New(FolderPath, valfileName, "", "", false, 1, bwPreferredMediaExtensions);
                             if (!string.IsNullOrEmpty(foundFileName))
@@ -662,16 +662,16 @@ namespace COMMUNITY_Theme_Creator_Library
                             }
                             else
                             {
-                                isRunning = true;
+                                useFallback = true;
                             }
                         }
                     }
                     else
                     {
-                        isRunning = true;
+                        useFallback = true;
                     }
 
-                    if (isRunning)
+                    if (useFallback)
                     {
                         if (!string.IsNullOrEmpty(bwFallbackValue))
                         {
